@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Forms;
+using Browser;
+using FormFramework;
+using ZXing.QrCode.Internal;
+
+namespace BrowserApp;
+public partial class QrScanForm : CustomForm
+{
+    public QrScanForm(EventHandler onResult)
+    : base((FrameOptions)null!, (Form?)null!)
+    {
+        isActive = true;
+        resultHandler = onResult;
+        InitializeComponents();
+        InitializeCamera();
+        // The scanning flag comes from the saved setting, so it must be loaded after the scanner
+        // exists.
+        scanner = new QrScanner(ErrorCorrectionLevel.M, OnScanResult, 200, 200, true, 4, true);
+        cameraSetting = new ScanCameraSetting();
+        cameraSetting = FallbackMarker.LoadScanCameraSetting();
+        scanner.IsScanning = cameraSetting.ScanCameraReverse;
+    }
+
+    QrScanner scanner;
+
+    IScanCamera cameraSetting;
+}

@@ -1,0 +1,8 @@
+namespace Codec {
+    public class ByteValueHolder {
+        /// <summary>
+        /// Mutable single-byte holder with no validation.
+        /// </summary>
+        public byte Value { get; set; }
+    }
+}

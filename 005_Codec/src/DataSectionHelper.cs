@@ -1,0 +1,3 @@
+namespace Codec {
+    public static partial class DataSectionHelper {}
+}

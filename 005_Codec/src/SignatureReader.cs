@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+
+namespace Codec;
+
+public class SignatureReader : IDisposable
+{
+	private TagReader tagReader;
+
+	private TagTracker tagTracker;
+
+	private ParserState parserState;
+
+	/// <summary>
+	/// A missing file throws FileNotFoundException; the opened stream goes to the stream
+	/// constructor.
+	/// </summary>
+	public SignatureReader(string filePath)
+		: this(new FileStream(filePath, FileMode.Open))
+	{
+	}
+
+	public SignatureReader(Stream stream)
+	{
+		tagReader = new TagReader(stream);
+		tagTracker = new TagTracker(tagReader);
+		parserState = new ParserState();
+		parserState.gm(tagReader);
+	}
+
+	public void Dispose()
+	{
+		tagReader.Dispose();
+	}
+}

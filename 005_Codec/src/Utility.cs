@@ -1,0 +1,6 @@
+namespace Codec {
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class Utility {}
+}

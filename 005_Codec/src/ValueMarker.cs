@@ -1,0 +1,6 @@
+namespace Codec {
+    /// <summary>
+    /// Has no members; it is used only as a type.
+    /// </summary>
+    public class ValueMarker {}
+}
