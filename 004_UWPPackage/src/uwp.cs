@@ -100,7 +100,7 @@ namespace PackageScanning
             }
         }
     }
-    internal class ManifestReader
+    internal partial class ManifestReader
     {
         private XDocument _priXml;
         public ManifestReader(string priPath)

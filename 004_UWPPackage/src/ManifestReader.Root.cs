@@ -1,0 +1,12 @@
+using System.Xml.Linq;
+
+namespace PackageScanning
+{
+    internal partial class ManifestReader
+    {
+        /// <summary>
+        /// The manifest's root element (Package), with the XML namespaces already dropped.
+        /// </summary>
+        public XElement? Root => _priXml.Root;
+    }
+}

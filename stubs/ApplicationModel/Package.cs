@@ -1,0 +1,45 @@
+// Stand-in for Windows.ApplicationModel.Package, the Windows package catalogue (a host, not rebuilt).
+// It holds only what PackageScanner reads; a constructor of its own gives it the package's ids,
+// names and install folder.
+namespace Windows.ApplicationModel
+{
+    public class Package
+    {
+        public Package(string fullName, string familyName, string name, string displayName, string description, string installedPath)
+        {
+            Id = new PackageId(fullName, familyName, name);
+            DisplayName = displayName;
+            Description = description;
+            InstalledLocation = new InstalledFolder(installedPath);
+        }
+
+        public PackageId Id { get; }
+        public string DisplayName { get; }
+        public string Description { get; }
+        public InstalledFolder InstalledLocation { get; }
+    }
+
+    public class PackageId
+    {
+        public PackageId(string fullName, string familyName, string name)
+        {
+            FullName = fullName;
+            FamilyName = familyName;
+            Name = name;
+        }
+
+        public string FullName { get; }
+        public string FamilyName { get; }
+        public string Name { get; }
+    }
+
+    public class InstalledFolder
+    {
+        public InstalledFolder(string path)
+        {
+            Path = path;
+        }
+
+        public string Path { get; }
+    }
+}
