@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace Codec {
-    public class ParserState {
+    public partial class ParserState {
         private TagReader reader;
         private Stack<StackFrame> referenceStack;
         private StackFrame currentReference;

@@ -2,7 +2,7 @@ using System;
 
 namespace Codec;
 
-public class SignatureField : DataElement
+public partial class SignatureField : DataElement
 {
 	public int Method { get; set; }
 
@@ -42,7 +42,7 @@ public class SignatureField : DataElement
 	{
 		// Every new field gets tag 37, is marked as signature data, and starts with Method and
 		// TargetType 1 and Info 252.
-		ci((TagCode)37);
+		SetTag((TagCode)37);
 		Method = 1;
 		TargetType = 1;
 		IsSignData = true;

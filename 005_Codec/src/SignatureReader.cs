@@ -3,7 +3,7 @@ using System.IO;
 
 namespace Codec;
 
-public class SignatureReader : IDisposable
+public partial class SignatureReader : IDisposable
 {
 	private TagReader tagReader;
 

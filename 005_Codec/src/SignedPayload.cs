@@ -1,3 +1,4 @@
+using SignatureData = Codec.SignatureField;
 using System.IO;
 
 namespace Codec {

@@ -1,3 +1,4 @@
+using SignatureData = Codec.SignatureField;
 namespace Codec {
     public class SignedSection {
         /// <summary>

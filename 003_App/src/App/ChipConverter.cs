@@ -15,7 +15,7 @@ namespace App
     /// <summary>
     /// Conversion between chip items and shard chips lives in the other parts of this class.
     /// </summary>
-    public class ChipConverter
+    public partial class ChipConverter
     {
         public ChipConverter ()
         {

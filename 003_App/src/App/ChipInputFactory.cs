@@ -3,7 +3,7 @@ namespace App
     /// <summary>
     /// Holds no state of its own in this part.
     /// </summary>
-    public class ChipInputFactory
+    public partial class ChipInputFactory
     {
         public ChipInputFactory ()
         {

@@ -17,7 +17,7 @@ namespace App
         /// <summary>
         /// Keeps the given shard data and preference without copying them.
         /// </summary>
-        public ChipSession (ShardData ShardData, Preference Preference)
+        public ChipSession (ShardFileData ShardData, Preference Preference)
         {
             this.ShardData = ShardData;
             this.Preference = Preference;

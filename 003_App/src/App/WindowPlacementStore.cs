@@ -7,7 +7,7 @@ namespace App
     /// <summary>
     /// Window placement list, saved under the Application root as ShardWindowPlacement elements.
     /// </summary>
-    public class WindowPlacementStore
+    public partial class WindowPlacementStore
     {
         private const string Root = "Application";
         private const string Element = "ShardWindowPlacement";

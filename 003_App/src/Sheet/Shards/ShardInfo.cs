@@ -6,7 +6,7 @@ namespace Sheet.Shards
     /// <summary>
     /// Bundle header stored in the file; AutoSave defaults to on and Protect to 1.
     /// </summary>
-    public class ShardInfo
+    public partial class ShardInfo
     {
         public string Name {get;set;}
         public bool AutoSave {get;set;} = true;

@@ -1,0 +1,7 @@
+namespace App
+{
+    public partial class ChipEditorHost
+    {
+        public ShardManager ChipPanel {get;}
+    }
+}

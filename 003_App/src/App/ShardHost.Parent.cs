@@ -1,0 +1,7 @@
+namespace App
+{
+    public partial class ShardHost
+    {
+        private ShardSetting parent;
+    }
+}
