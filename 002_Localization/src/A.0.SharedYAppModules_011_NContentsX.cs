@@ -12,7 +12,7 @@ namespace Localization
 	/// <summary>
 	/// Base for all preview controls. It holds the shared size, zoom, mode, file and theme state.
 	/// </summary>
-	public class PreviewBase : ContainerControl, IDisposable
+	public partial class PreviewBase : ContainerControl, IDisposable
 	{
 		public Size ContentSize;
 		public float DpiScale = 1f;
@@ -40,7 +40,7 @@ namespace Localization
 			base.Dispose();
 		}
 	}
-	public class PreviewHostBase : PreviewBase
+	public partial class PreviewHostBase : PreviewBase
 	{
 		public System.Windows.Controls.Canvas Surface;
 		public ElementHost HostElement;
@@ -67,6 +67,7 @@ namespace Localization
 			label.Location = new Point(0, 0);
 			label.TextAlign = ContentAlignment.MiddleCenter;
 			label.Text = text;
+			label.AllowDrop = true;
 			label.DragEnter += new DragEventHandler(OnLabelDragEnter);
 			label.DragDrop += new DragEventHandler(OnLabelDragDrop);
 			base.Controls.Add(label);

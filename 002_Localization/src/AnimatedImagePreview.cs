@@ -59,11 +59,11 @@ namespace Localization {
           if (size.Width == -1 || size.Height == -1) {
             if (frames.Count > 0) {
               foreach (IMagickImage<byte> image in frames)
-                SetContentSize(new Size(Math.Max(ContentSize.Width, image.BaseWidth), Math.Max(ContentSize.Height, image.BaseHeight)));
+                SetContentSize(new Size(Math.Max(ContentSize.Width, (int)image.BaseWidth), Math.Max(ContentSize.Height, (int)image.BaseHeight)));
             }
           }
 
-          canvas = new MagickImage(MagickColors.Transparent, ContentSize.Width, ContentSize.Height);
+          canvas = new MagickImage(MagickColors.Transparent, (uint)ContentSize.Width, (uint)ContentSize.Height);
 
           ShowFrame(0);
           IsFileBacked = true;
@@ -73,7 +73,7 @@ namespace Localization {
             Zoom += GetFrameDelay(i);
             endTimes[i] = Zoom;
           }
-          int iterations = (frames[0] as IMagickImage<byte>).AnimationIterations;
+          int iterations = (int)(frames[0] as IMagickImage<byte>).AnimationIterations;
           // An iteration count of 0 means endless looping, and only then does playback start
           // ready. A finite count multiplies the time of one pass.
           if (iterations == 0)

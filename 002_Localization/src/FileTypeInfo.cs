@@ -25,6 +25,10 @@ namespace Localization {
       Animation,
 
       Other,
+
+      Document,
+
+      Code,
     }
     #endregion
 

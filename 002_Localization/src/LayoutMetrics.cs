@@ -7,7 +7,7 @@ using Ux;
 namespace Localization {
   #region Class
 
-  public class LayoutMetrics : LayoutBase {
+  public partial class LayoutMetrics : LayoutBase {
     #region Static Fields
 
     public const int MarginVertical = 0; // 上下余白

@@ -42,7 +42,7 @@ namespace Localization {
 
           // フレームのうち、最も大きなサイズを取得する
           if (size.Width == -1 || size.Height == -1) {
-            SetContentSize(new Size(Math.Max(ContentSize.Width, image.BaseWidth), Math.Max(ContentSize.Height, image.BaseHeight)));
+            SetContentSize(new Size(Math.Max(ContentSize.Width, (int)image.BaseWidth), Math.Max(ContentSize.Height, (int)image.BaseHeight)));
           }
           // Shows a converted bitmap of the decoded image.
           ImageControl.Source = new BitmapConverter().ToImageSource(image.ToBitmap<byte>());

@@ -100,7 +100,7 @@ namespace Localization
         }
     }
 
-    public class BinaryFile
+    public partial class BinaryFile
     {
         public byte[] Bytes;
         public string FilePath;

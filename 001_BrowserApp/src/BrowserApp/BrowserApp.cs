@@ -8,7 +8,7 @@ using Microsoft.Web.WebView2.WinForms;
 
 namespace BrowserApp
 {
-    public class PageCache {
+    public partial class PageCache {
 		public class PageEntry {
 			public string Url;
 			public byte[] Content;
@@ -36,7 +36,7 @@ namespace BrowserApp
         }
     }
 
-    public class BrowserAdapter
+    public partial class BrowserAdapter
     {
         private BrowserView view;
 
@@ -267,7 +267,7 @@ namespace BrowserApp
         }
     }
 
-    public class Placeholder
+    public partial class Placeholder
     {
         public Placeholder()
         {
@@ -354,7 +354,7 @@ namespace BrowserApp
         }
     }
     #region QRコード管理
-    public class QrScanner
+    public partial class QrScanner
     {
         public ZXing.QrCode.Internal.ErrorCorrectionLevel Correction;
         public int Width;
@@ -393,7 +393,7 @@ namespace BrowserApp
 namespace Browser
 {
     #region 設定ファイル
-    public class ScanCameraSetting
+    public partial class ScanCameraSetting
     {
         public bool ScanCameraReverse;
         public ScanCameraSetting()
@@ -405,7 +405,7 @@ namespace Browser
 
 namespace BrowserApp
 {
-	public class FallbackMarker
+	public partial class FallbackMarker
     {
         public FallbackMarker()
         {

@@ -73,7 +73,7 @@ public partial class BrowserForm : CustomForm
         if (options != null && options.UseCache)
         {
             // When a cached entry exists, its title replaces any title from the options.
-            Dictionary<string, object>? appCacheJsonDic = View.CacheStore.Read(url, url, (string)StringTable.DecodeSegment1966Len6());
+            Dictionary<string, object>? appCacheJsonDic = View.CacheStore.Get(url, url, (string)StringTable.DecodeSegment1966Len6());
             if (appCacheJsonDic != null)
             {
                 // Title

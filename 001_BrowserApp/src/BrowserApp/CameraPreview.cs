@@ -94,7 +94,7 @@ namespace BrowserApp
                 uint sourceStreamIndex = 0u;
                 var sinksDocument = new XmlDocument();
                 sinksDocument.LoadXml(await captureManager.getCollectionOfSinksAsync());
-                var sinksNode = sinksDocument.SelectSingleNode("SinkCollection/Sinks/Stream(Video)");
+                var sinksNode = sinksDocument.SelectSingleNode("SinkCollection/Sinks/Sink[@type = \"Video\"]");
                 if (sinksNode != null)
                 {
                     var streamNode = sinksNode.SelectSingleNode("Stream");
