@@ -1,7 +1,7 @@
 // Stand-in for the Edge WebView2 WinForms control (a renderer: not rebuilt). It renders nothing,
 // runs no script and fetches nothing. Navigating raises NavigationStarting (cancellable), sets
 // Source, then raises SourceChanged and NavigationCompleted; EnsureCoreWebView2Async creates the
-// CoreWebView2 and raises CoreWebView2InitializationCompleted.
+// CoreWebView2 and raises CoreWebView2InitializationCompleted once the caller's message loop runs.
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
@@ -44,15 +44,19 @@ namespace Microsoft.Web.WebView2.WinForms
             }
         }
 
-        public Task EnsureCoreWebView2Async(CoreWebView2Environment? environment = null)
+        /// <summary>
+        /// As with the real control, the core is ready only later, on the caller's synchronisation
+        /// context (the window's message loop), after the constructors that asked for it return.
+        /// </summary>
+        public async Task EnsureCoreWebView2Async(CoreWebView2Environment? environment = null)
         {
             if (CoreWebView2 == null)
             {
+                await Task.Yield();
                 CoreWebView2 = new CoreWebView2(environment);
                 CoreWebView2InitializationCompleted?.Invoke(this, new CoreWebView2InitializationCompletedEventArgs());
                 if (pendingSource != null) Navigate(pendingSource.AbsoluteUri);
             }
-            return Task.CompletedTask;
         }
 
         public void NavigateToString(string htmlContent)

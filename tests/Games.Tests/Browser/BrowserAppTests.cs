@@ -188,8 +188,10 @@ namespace Games.Tests.Browser
         public void ShowsSiteFaviconAndCachesItForADay()
         {
             int hits = server.HitsOf("/favicon.ico");
-            var view = Open(server.Address + "a", new BrowserOptions()).View;
+            var form = Open(server.Address + "a", new BrowserOptions());
+            var view = form.View;
             Assert.Equal(Color.Red.ToArgb(), Center(Find<PictureBox>(view).Image).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), Center(form.Icon.ToBitmap()).ToArgb());
             Assert.Equal(hits + 1, server.HitsOf("/favicon.ico"));
 
             Open(server.Address + "a", new BrowserOptions());
