@@ -18,7 +18,7 @@ namespace Localization
             ApplyTheme();
         }
         /// <summary>
-        /// The page's script posts under the message name once it runs; the colours are then
+        /// The page's script posts a message once it runs; the colours are then
         /// applied to what it built.
         /// </summary>
         private void OnWebMessageReceived(object sender, CoreWebView2WebMessageReceivedEventArgs e)

@@ -9,12 +9,6 @@ namespace Microsoft.Web.WebView2.Core
 {
     public class CoreWebView2
     {
-        internal CoreWebView2(CoreWebView2Environment? environment)
-        {
-            Environment = environment;
-        }
-
-        public CoreWebView2Environment? Environment { get; }
         public string Source { get; internal set; } = "about:blank";
         /// <summary>With nothing fetched, the title is the address, as for a page without one.</summary>
         public string DocumentTitle => Source;
@@ -37,17 +31,10 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2Environment
     {
-        private CoreWebView2Environment(string? userDataFolder)
-        {
-            UserDataFolder = userDataFolder;
-        }
-
-        public string? UserDataFolder { get; }
-
         public static Task<CoreWebView2Environment> CreateAsync(string? browserExecutableFolder = null, string? userDataFolder = null, CoreWebView2EnvironmentOptions? options = null)
         {
             if (!string.IsNullOrEmpty(userDataFolder)) Directory.CreateDirectory(userDataFolder);
-            return Task.FromResult(new CoreWebView2Environment(userDataFolder));
+            return Task.FromResult(new CoreWebView2Environment());
         }
     }
 
@@ -97,10 +84,6 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2WebMessageReceivedEventArgs : EventArgs
     {
-        public string? TryGetWebMessageAsString()
-        {
-            return null;
-        }
     }
 
     public enum CoreWebView2HostResourceAccessKind

@@ -53,7 +53,7 @@ namespace Microsoft.Web.WebView2.WinForms
             if (CoreWebView2 == null)
             {
                 await Task.Yield();
-                CoreWebView2 = new CoreWebView2(environment);
+                CoreWebView2 = new CoreWebView2();
                 CoreWebView2InitializationCompleted?.Invoke(this, new CoreWebView2InitializationCompletedEventArgs());
                 if (pendingSource != null) Navigate(pendingSource.AbsoluteUri);
             }

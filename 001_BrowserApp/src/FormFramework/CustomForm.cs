@@ -18,15 +18,12 @@ namespace FormFramework
             Default,
         }
 
-        public FrameOwner? Owner;
         public FrameKind Kind;
-        public FrameCallback? Callback;
 
+        /// <summary>The owner and callback are not kept: nothing here reads them.</summary>
         public FrameOptions(FrameOwner? owner, FrameKind kind, FrameCallback? callback)
         {
-            Owner = owner;
             Kind = kind;
-            Callback = callback;
         }
 
         public void SetKind(FrameKind kind)

@@ -128,10 +128,7 @@ namespace Games.Tests.Browser
             Assert.Equal("Hello", form.Text);
             Assert.Equal(server.Address, form.View.AddressBox.Text);
             Assert.Equal(server.Address, form.View.WebView.CoreWebView2.Source);
-            string folder = form.View.WebView.CoreWebView2.Environment.UserDataFolder;
-            Assert.StartsWith(SettingFile.Folder, folder);
-            Assert.EndsWith("work", folder);
-            Assert.True(Directory.Exists(folder));
+            Assert.Single(Directory.GetDirectories(SettingFile.Folder), folder => folder.EndsWith("work"));
         }
 
         [Fact]
