@@ -86,7 +86,7 @@ namespace BrowserApp
                 options = browserOptions;
                 IsLocalMode = browserOptions.UseCache;
                 startPage = browserOptions.StartPage;
-                history = browserOptions.History;
+                history = browserOptions.History ?? new string[0];
                 startupMode = browserOptions.StartupMode ?? 0; ShowToolbar = browserOptions.ShowToolbar;
                 hideStatusBar = browserOptions.HideStatusBar; profileName = browserOptions.ProfileName;
                 // && binds tighter than ||, so this runs in local mode or when the startup mode is
@@ -95,8 +95,8 @@ namespace BrowserApp
                 {
                     Array.Resize(ref history, history.Length + 1);
                     // Stores the URL cut at the last occurrence of the separator segment, or the
-                    // whole URL when the segment is absent.
-                    history[history.Length - 1] = url.Substring(0, url.LastIndexOf(StringTable.DecodeSegment154Len2()) == -1 ? url.Length : url.LastIndexOf(StringTable.DecodeSegment154Len2()));
+                    // whole URL when the segment is absent (null when no URL is given).
+                    history[history.Length - 1] = url?.Substring(0, url.LastIndexOf(StringTable.DecodeSegment154Len2()) == -1 ? url.Length : url.LastIndexOf(StringTable.DecodeSegment154Len2()));
                     // The startup mode becomes 4 only when the options left it unset; an explicit
                     // value from the options is kept.
                     if (browserOptions.StartupMode == null)

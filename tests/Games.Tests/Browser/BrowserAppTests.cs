@@ -222,6 +222,9 @@ namespace Games.Tests.Browser
             Assert.Equal(server.Address + "local", again.Text);
             Assert.Equal(Color.Red.ToArgb(), Center(again.Icon.ToBitmap()).ToArgb());
             Assert.Equal(hits + 1, server.HitsOf("/favicon.ico"));
+            // Local mode with no history in the options and no start address still builds the view.
+            using (var bare = new BrowserView(new Size(300, 200), null, new BrowserOptions { UseCache = true }))
+                Assert.Null(bare.AddressBox);
         }
 
         [Fact]
