@@ -16,7 +16,7 @@ public partial class SignatureReader : IDisposable
 	/// constructor.
 	/// </summary>
 	public SignatureReader(string filePath)
-		: this(new FileStream(filePath, FileMode.Open))
+		: this(new FileStream(filePath, FileMode.Open, FileAccess.Read))
 	{
 	}
 
