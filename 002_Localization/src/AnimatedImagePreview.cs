@@ -38,7 +38,7 @@ namespace Localization {
       Mode = FileTypeInfo.PreviewMode.Animation;
       Size = size;
       SetContentSize(size);
-      FilePath = source.Files[0]; // 背景色の取得のため、System.Drawing よりも速く画像のファイル名を入れておく
+      FilePath = source.Files?[0]; // 背景色の取得のため、System.Drawing よりも速く画像のファイル名を入れておく
       // Zoom holds the total play time in milliseconds and is built up from 0 below.
       Zoom = 0; // 不正な値で初期化しておく
       try {
@@ -124,6 +124,8 @@ namespace Localization {
       HostElement?.Dispose();
       frames?.Dispose();
       frameTimer?.Dispose();
+      canvas?.Dispose();
+      frameImage?.Dispose();
       base.Dispose();
     }
 

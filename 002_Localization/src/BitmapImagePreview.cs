@@ -56,6 +56,8 @@ namespace Localization {
 
     public override void Dispose() {
       HostElement.Dispose();
+      Holder?.Picture?.Dispose();
+      Holder?.Dispose();
     }
     #endregion
   }

@@ -45,7 +45,8 @@ namespace Localization {
             SetContentSize(new Size(Math.Max(ContentSize.Width, (int)image.BaseWidth), Math.Max(ContentSize.Height, (int)image.BaseHeight)));
           }
           // Shows a converted bitmap of the decoded image.
-          ImageControl.Source = new BitmapConverter().ToImageSource(image.ToBitmap<byte>());
+          using (Bitmap bitmap = image.ToBitmap<byte>())
+            ImageControl.Source = new BitmapConverter().ToImageSource(bitmap);
         }
         SetContent(ImageControl, null, true);
         UpdateSizeLater();

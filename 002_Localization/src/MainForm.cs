@@ -38,14 +38,14 @@ namespace Localization
             IsRound = corners;
             SetOptions(lastOption);
             // Only the height is set, and both shapes take their size from it: the label is 0
-            // wide, and the round border uses the converted width for both sides.
+            // wide, and the round border uses the converted height for both sides.
             Size thickness = SizeToPixels(new Size(0, FieldThickness));
 
             if (corners)
             {
                 BorderView = new Border
                 {
-                    Width = thickness.Width, Height = thickness.Width,
+                    Width = thickness.Height, Height = thickness.Height,
                     CornerRadius = new CornerRadius(FieldThickness)
                 };
             }

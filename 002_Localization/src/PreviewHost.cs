@@ -127,16 +127,18 @@ namespace Localization
             {
                 drawCancellation.Cancel();
                 drawCancellation = new CancellationTokenSource();
+                waveBitmap?.Dispose();
                 waveBitmap = null;
             }
             Point[] route = null;
+            CancellationToken token = drawCancellation.Token;
             // Any exception from the background computation, including a cancellation, ends this
             // draw quietly.
             try
             {
                 await Task.Run(() =>
                 {
-                    route = ComputeRoutePoints(drawCancellation.Token, width, height, startX, startY);
+                    route = ComputeRoutePoints(token, width, height, startX, startY);
                 });
             }
             catch (Exception)
@@ -155,7 +157,7 @@ namespace Localization
             }
             else
             {
-                waveBitmap = new Bitmap(waveBitmap, new Size(width, height));
+                using (Bitmap previous = waveBitmap) waveBitmap = new Bitmap(previous, new Size(width, height));
             }
             using (Graphics graphics = System.Drawing.Graphics.FromImage(waveBitmap))
             {

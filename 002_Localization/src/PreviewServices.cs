@@ -219,6 +219,7 @@ namespace Localization {
       // label and collapses the info box and control bar.
       if (Preview.Title != null) {
         Preview = new LabelPreview(this, Preview.Title);
+        Metrics.Preview.Dispose(); // the replaced preview, still held by Metrics
         Metrics.Preview = Preview;
         infoBox.Height = 0;
         ControlBar.Height = 0;
@@ -257,7 +258,8 @@ namespace Localization {
     private static async Task DownloadFileAsync(string url, string path) {
       // Streams the body after the headers arrive instead of buffering the whole download in
       // memory.
-      HttpResponseMessage response = await httpClient.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
+      using HttpResponseMessage response = await httpClient.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
+      response.EnsureSuccessStatusCode();
       using (FileStream file = File.Create(path)) {
         using (Stream stream = await response.Content.ReadAsStreamAsync()) {
           stream.CopyTo(file);

@@ -102,7 +102,7 @@ namespace Localization
                     {
                         // Maps the file's own folder to a virtual host so relative links and
                         // images in the document can load.
-                        WebView.CoreWebView2.SetVirtualHostNameToFolderMapping((string)StringTable.ReadTextAt1124Len20(), Path.GetDirectoryName(FilePath), CoreWebView2HostResourceAccessKind.Allow);
+                        WebView.CoreWebView2.SetVirtualHostNameToFolderMapping((string)StringTable.ReadTextAt1124Len20(), Path.GetDirectoryName(url), CoreWebView2HostResourceAccessKind.Allow);
                         try
                         {
                             MarkdownPipeline markdownPipeline = new MarkdownPipelineBuilder().UseAdvancedExtensions().Build();

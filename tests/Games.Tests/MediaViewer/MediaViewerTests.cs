@@ -3,7 +3,10 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using Localization;
 using Xunit;
 
@@ -134,6 +137,20 @@ namespace Games.Tests
             Assert.True(metrics.ZoomRatio < 1f);
             Assert.True(metrics.ViewSize.Width <= metrics.ScreenSize.Width - 20);
             Assert.True(metrics.ViewSize.Height <= metrics.ScreenSize.Height - 20);
+        }
+
+        [Fact]
+        public void DownloadFileAsync_fails_on_an_error_status_and_writes_no_file()
+        {
+            string path = Path.Combine(folder, "missing.txt");
+            MethodInfo download = typeof(PreviewServices).GetMethod("DownloadFileAsync", BindingFlags.NonPublic | BindingFlags.Static);
+
+            using (var server = new Browser.IconServer())
+            {
+                var task = (Task)download.Invoke(null, new object[] { server.Address + "missing.txt", path });
+                Assert.Throws<HttpRequestException>(() => task.GetAwaiter().GetResult());
+            }
+            Assert.False(File.Exists(path));
         }
 
         [Fact]
