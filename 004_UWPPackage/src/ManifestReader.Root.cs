@@ -7,6 +7,6 @@ namespace PackageScanning
         /// <summary>
         /// The manifest's root element (Package), with the XML namespaces already dropped.
         /// </summary>
-        public XElement? Root => _priXml.Root;
+        public XElement? Root => _manifestXml.Root;
     }
 }

@@ -45,10 +45,10 @@ namespace PackageScanning
             string PackageDirectory = package.InstalledLocation.Path;
             // Builds the manifest path inside the install directory. ManifestReader throws if that
             // file is missing or is not well-formed XML.
-            string pri_path = Path.Combine(PackageDirectory, (string)EncodedStrings.ReadSegment21());
+            string manifestPath = Path.Combine(PackageDirectory, (string)EncodedStrings.ReadSegment21());
 
-            ManifestReader pri = new ManifestReader(pri_path);
-            XElement[] applications = GetApplicationElements(pri);
+            ManifestReader manifest = new ManifestReader(manifestPath);
+            XElement[] applications = GetApplicationElements(manifest);
             // A package with no application entries yields an empty list rather than an error.
             if (applications != null)
             {
@@ -102,12 +102,12 @@ namespace PackageScanning
     }
     internal partial class ManifestReader
     {
-        private XDocument _priXml;
-        public ManifestReader(string priPath)
+        private XDocument _manifestXml;
+        public ManifestReader(string manifestPath)
         {
-            string priXmlText = File.ReadAllText(priPath);
-            _priXml = XDocument.Parse(priXmlText);
-            foreach (XElement element in _priXml.Descendants())
+            string manifestXmlText = File.ReadAllText(manifestPath);
+            _manifestXml = XDocument.Parse(manifestXmlText);
+            foreach (XElement element in _manifestXml.Descendants())
             {
                 // Drops the XML namespace from every element so lookups below can use bare local
                 // names. Without this, Element() calls by plain name return null on a namespaced
