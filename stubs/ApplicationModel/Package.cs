@@ -1,6 +1,8 @@
 // Stand-in for Windows.ApplicationModel.Package, the Windows package catalogue (a host, not rebuilt).
 // It holds only what PackageScanner reads; a constructor of its own gives it the package's ids,
-// names and install folder.
+// names and install folder (a Windows.Storage.StorageFolder, of which only Path is here).
+using Windows.Storage;
+
 namespace Windows.ApplicationModel
 {
     public class Package
@@ -10,13 +12,13 @@ namespace Windows.ApplicationModel
             Id = new PackageId(fullName, familyName, name);
             DisplayName = displayName;
             Description = description;
-            InstalledLocation = new InstalledFolder(installedPath);
+            InstalledLocation = new StorageFolder(installedPath);
         }
 
         public PackageId Id { get; }
         public string DisplayName { get; }
         public string Description { get; }
-        public InstalledFolder InstalledLocation { get; }
+        public StorageFolder InstalledLocation { get; }
     }
 
     public class PackageId
@@ -32,10 +34,13 @@ namespace Windows.ApplicationModel
         public string FamilyName { get; }
         public string Name { get; }
     }
+}
 
-    public class InstalledFolder
+namespace Windows.Storage
+{
+    public class StorageFolder
     {
-        public InstalledFolder(string path)
+        public StorageFolder(string path)
         {
             Path = path;
         }
