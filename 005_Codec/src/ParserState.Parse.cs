@@ -11,7 +11,7 @@ namespace Codec {
         /// top level has the unbounded frame. A stream that ends inside an item throws
         /// EndOfStreamException; an unknown tag throws NotSupportedException.
         /// </summary>
-        public BlockNode gm(TagReader input) {
+        public BlockNode Parse(TagReader input) {
             reader = input;
             Block = new BlockNode();
             blocks.Add(Block);

@@ -9,7 +9,7 @@ namespace Codec {
         /// fields are left out of the tree.
         /// </summary>
         public static DataElement Read(byte[] data, bool includeSignatures) {
-            DataElement root = new ParserState().gm(new TagReader(new MemoryStream(data)));
+            DataElement root = new ParserState().Parse(new TagReader(new MemoryStream(data)));
 
             if (!includeSignatures) {
                 foreach (var element in Descendants(root).Append(root).ToList()) {

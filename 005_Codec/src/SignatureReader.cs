@@ -25,7 +25,7 @@ public partial class SignatureReader : IDisposable
 		tagReader = new TagReader(stream);
 		tagTracker = new TagTracker(tagReader);
 		parserState = new ParserState();
-		parserState.gm(tagReader);
+		parserState.Parse(tagReader);
 	}
 
 	public void Dispose()
