@@ -8,5 +8,5 @@ public partial class SignatureReader
 	/// <summary>
 	/// The signature fields read from the stream, in the order they stand.
 	/// </summary>
-	public IReadOnlyList<SignatureField> Signatures => Reflection2.Descendants(parserState.Block).OfType<SignatureField>().ToList();
+	public IReadOnlyList<SignatureField> Signatures => DocumentReader.Descendants(parserState.Block).OfType<SignatureField>().ToList();
 }

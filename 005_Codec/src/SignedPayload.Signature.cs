@@ -6,7 +6,7 @@ namespace Codec {
         /// The Sign of the first signature field in the document, or null when it has none.
         /// </summary>
         private static byte[] ReadSignatureBytes(DataElement root) {
-            return Reflection2.Descendants(root).OfType<SignatureField>().FirstOrDefault()?.Sign;
+            return DocumentReader.Descendants(root).OfType<SignatureField>().FirstOrDefault()?.Sign;
         }
     }
 }

@@ -12,8 +12,8 @@ namespace Codec {
             DataBytes = data;
 
             // Parses the whole buffer to find section markers and the existing signature bytes.
-            DataElement root = Reflection2.Read(data, true);
-            SectionMarker[] markers = Reflection2.GetSectionMarkers(root);
+            DataElement root = DocumentReader.Read(data, true);
+            SectionMarker[] markers = DocumentReader.GetSectionMarkers(root);
             SignatureBytes = ReadSignatureBytes(root);
 
             // User data is taken from the original bytes using the markers; if a marker is wrong,

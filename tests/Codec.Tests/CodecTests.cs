@@ -47,7 +47,7 @@ namespace Codec.Tests {
                 Pair("n", new StringValue(null)), node);
 
             byte[] bytes = SerializerHelper.Serialize(new DataElement[] { section });
-            var read = (SectionElement)Reflection2.Read(bytes, true).Elements.Single();
+            var read = (SectionElement)DocumentReader.Read(bytes, true).Elements.Single();
 
             Assert.Equal(SectionType.Class, read.Section.SectionType);
             var e = read.Elements;
@@ -70,7 +70,7 @@ namespace Codec.Tests {
         [Fact]
         public void SectionMarkersMatchTheBytes() {
             byte[] bytes = Document();
-            var markers = Reflection2.GetSectionMarkers(Reflection2.Read(bytes, true));
+            var markers = DocumentReader.GetSectionMarkers(DocumentReader.Read(bytes, true));
 
             Assert.Equal(new[] { SectionType.Inform, SectionType.DataStream }, markers.Select(m => m.SectionType));
             Assert.Equal(0, markers[0].TagStart);
@@ -89,7 +89,7 @@ namespace Codec.Tests {
             byte[] key = { 7, 7, 7 };
             byte[] signed = Sign(document, new SignatureField { SignerName = "signer", KeyData = new byte[] { 5 } }, key);
 
-            var read = (SignatureField)Reflection2.Read(signed, true).Elements.Last().Elements.Single();
+            var read = (SignatureField)DocumentReader.Read(signed, true).Elements.Last().Elements.Single();
             Assert.Equal(0, read.Position + read.TargetStartPoint);
             Assert.Equal((ulong)document.Length, read.TargetLength);
             byte[] fieldWithoutSign = signed[(int)read.Position..(int)read.SignPosition];
@@ -101,7 +101,7 @@ namespace Codec.Tests {
             Assert.Equal(fieldWithoutSign.Skip(5), payload.DataBeforeSign.Skip(5));
             // What the signer signed is what the verifier rebuilds: the signature checks.
             Assert.Equal(read.Sign, new HMACSHA256(key).ComputeHash(payload.DataBytesForSign));
-            Assert.Empty(Reflection2.Read(signed, false).Elements.Last().Elements);
+            Assert.Empty(DocumentReader.Read(signed, false).Elements.Last().Elements);
         }
 
         [Fact]
@@ -149,9 +149,9 @@ namespace Codec.Tests {
             node.Elements.Add(Pair("child", new BooleanValue(true)));
             byte[] bytes = SerializerHelper.Serialize(new DataElement[] { Section(SectionType.Inform, node, new SignatureField()) });
             for (int length = 1; length < bytes.Length; length++) {
-                Assert.Throws<EndOfStreamException>(() => Reflection2.Read(bytes[..length], true));
+                Assert.Throws<EndOfStreamException>(() => DocumentReader.Read(bytes[..length], true));
             }
-            Assert.Throws<NotSupportedException>(() => Reflection2.Read(new byte[] { 0x40, 0, 0, 0, 0 }, true));
+            Assert.Throws<NotSupportedException>(() => DocumentReader.Read(new byte[] { 0x40, 0, 0, 0, 0 }, true));
             Assert.Throws<NotSupportedException>(() => SerializerHelper.Serialize(new[] { Pair("file", new FileEntry()) }));
         }
     }

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 
 namespace Codec {
-    public partial class Reflection2 {
+    public partial class DocumentReader {
         /// <summary>
         /// Reads a document into a root block, positions set; without signatures its signature
         /// fields are left out of the tree.

@@ -1,0 +1,3 @@
+namespace Codec {
+    public partial class DocumentReader {}
+}

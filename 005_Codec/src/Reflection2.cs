@@ -1,3 +1,0 @@
-namespace Codec {
-    public partial class Reflection2 {}
-}
