@@ -89,14 +89,14 @@ namespace Codec {
             _unbounded = true;
         }
 
-        /// <param name="intIn">스트림 내 인덱스</param>
-        /// <param name="longIn">크기</param>
-        public StackFrame(int intIn, long longIn) {
+        /// <param name="streamInnerIndex">스트림 내 인덱스</param>
+        /// <param name="size">크기</param>
+        public StackFrame(int streamInnerIndex, long size) {
             // A bounded frame records where it sits in the stream and its size.
             _unbounded = false;
 
-            _streamInnerIndex = intIn;
-            _size = longIn;
+            _streamInnerIndex = streamInnerIndex;
+            _size = size;
         }
 
         public NodeElement Node { get; internal set; }
