@@ -1,4 +1,3 @@
-using SignatureData = Codec.SignatureField;
 using System.IO;
 
 namespace Codec {
@@ -8,7 +7,7 @@ namespace Codec {
         /// <summary>
         /// Each step depends on the one before it, so the order of the steps must be kept.
         /// </summary>
-        public SignedPayload(byte[] data, SignatureData signData) {
+        public SignedPayload(byte[] data, SignatureField signData) {
             DataBytes = data;
 
             // Parses the whole buffer to find section markers and the existing signature bytes.
@@ -54,7 +53,7 @@ namespace Codec {
         public byte[] DataBeforeSign { get; }
         public byte[] DataBytesForSign { get; }
         public byte[] DataBytes { get; }
-        public SignatureData SignData { get; }
+        public SignatureField SignData { get; }
         public byte[] SignatureBytes { get; }
     }
 }

@@ -1,15 +1,14 @@
-using SignatureData = Codec.SignatureField;
 namespace Codec {
     public class SignedSection {
         /// <summary>
         /// Stores both arguments by reference, without copying or validation.
         /// </summary>
-        public SignedSection(byte[] sectionBytes, SignatureData signData) {
+        public SignedSection(byte[] sectionBytes, SignatureField signData) {
             SectionBytes = sectionBytes;
             SignData = signData;
         }
 
         public byte[] SectionBytes { get; }
-        public SignatureData SignData { get; }
+        public SignatureField SignData { get; }
     }
 }
