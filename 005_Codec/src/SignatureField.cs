@@ -40,9 +40,9 @@ public partial class SignatureField : DataElement
 	public SignatureField(long position = 0L)
 		: base(position)
 	{
-		// Every new field gets tag 37, is marked as signature data, and starts with Method and
+		// Every new field gets the End tag, is marked as signature data, and starts with Method and
 		// TargetType 1 and Info 252.
-		SetTag((TagCode)37);
+		SetTag(TagCode.End);
 		Method = 1;
 		TargetType = 1;
 		IsSignData = true;
