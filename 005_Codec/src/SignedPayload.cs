@@ -28,8 +28,7 @@ namespace Codec {
 
             // The start point is negative and counts back from the signature; for example, 100
             // user bytes with Position 20 give -120.
-            long startPoint = -(userData.Length + signData.Position);
-            signData.TargetStartPoint = startPoint;
+            signData.TargetStartPoint = -(userData.Length + signData.Position);
             // The length is cast to ulong, which is safe because an array length is never
             // negative.
             signData.TargetLength = (ulong)userData.Length;
