@@ -20,14 +20,14 @@ namespace App
             {
                 save_to_last_file (last_file_path);
             });
-            ((Control) it).Move += ((d, e) =>
+            it.Move += ((d, e) =>
             {
                 // Toggling off then on restarts the countdown, so a steady drag saves only after
                 // it stops.
                 Timer.Enabled = false;
                 Timer.Enabled = true;
             });
-            ((Control) it).Resize += ((d, e) =>
+            it.Resize += ((d, e) =>
             {
                 Timer.Enabled = false;
                 Timer.Enabled = true;
