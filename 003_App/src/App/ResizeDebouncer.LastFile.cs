@@ -7,7 +7,7 @@ namespace App
 {
     internal partial class ResizeDebouncer
     {
-        private ShardForm2 it;
+        private ShardForm2 form;
 
         /// <summary>
         /// Puts the form where the placement file last saw it; a missing file leaves it as it is.
@@ -19,9 +19,9 @@ namespace App
             {
                 return;
             }
-            it.StartPosition = FormStartPosition.Manual;
-            it.Location = new Point (int.Parse (values["Left"]), int.Parse (values["Top"]));
-            it.Size = new Size (int.Parse (values["Width"]), int.Parse (values["Height"]));
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = new Point (int.Parse (values["Left"]), int.Parse (values["Top"]));
+            form.Size = new Size (int.Parse (values["Width"]), int.Parse (values["Height"]));
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace App
         /// </summary>
         private void save_to_last_file (string last_file_path)
         {
-            var bounds = it.Bounds;
+            var bounds = form.Bounds;
             var store = WindowPlacementStore.Load (last_file_path);
             store.Data = new List<PlacementEntry>
             {
