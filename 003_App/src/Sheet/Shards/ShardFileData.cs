@@ -50,21 +50,20 @@ namespace Sheet.Shards
         /// </summary>
         public static void SetPreference (ShardInfo Info, Preference Preference)
         {
-            var pr = Preference;
-            Info.DisplaySizeLevel = pr.Style.DisplaySizeLevel;
-            Info.TitleBackColor = pr.TitleBackColor;
-            Info.Protect = pr.Protect;
-            Info.AllocateDesktop = pr.AllocateDesktop;
-            Info.CloseApp = pr.CloseApp;
-            Info.Desktop = pr.Desktop;
-            Info.Placement = pr.Placement;
-            Info.Light = pr.Light;
-            Info.Top = pr.Top;
-            Info.Icon = pr.Icon;
-            Info.Taskbar = pr.Taskbar;
-            Info.Image = pr.GetImageSource ();
-            Info.TitleMaxCount = pr.TitleMaxCount;
-            Info.HelpMaxCount = pr.HelpMaxCount;
+            Info.DisplaySizeLevel = Preference.Style.DisplaySizeLevel;
+            Info.TitleBackColor = Preference.TitleBackColor;
+            Info.Protect = Preference.Protect;
+            Info.AllocateDesktop = Preference.AllocateDesktop;
+            Info.CloseApp = Preference.CloseApp;
+            Info.Desktop = Preference.Desktop;
+            Info.Placement = Preference.Placement;
+            Info.Light = Preference.Light;
+            Info.Top = Preference.Top;
+            Info.Icon = Preference.Icon;
+            Info.Taskbar = Preference.Taskbar;
+            Info.Image = Preference.GetImageSource ();
+            Info.TitleMaxCount = Preference.TitleMaxCount;
+            Info.HelpMaxCount = Preference.HelpMaxCount;
         }
 
         /// <summary>
