@@ -1,4 +1,4 @@
-// Namespaces that first-commit files import but whose types this part does not use.
+// Namespaces that files of this part import but whose types it does not use.
 namespace TmBase.Communication.User
 {
 }
