@@ -8,7 +8,7 @@ namespace App
         /// <summary>
         /// Open and save dialog filter: shard files first, then all files.
         /// </summary>
-        private const string Marker = ".shard File (*.shard)|*.shard|All File (*.*)|*.*";
+        private const string Filter = ".shard File (*.shard)|*.shard|All File (*.*)|*.*";
 
         public string FullName {get;}
         public string Extension {get;}
