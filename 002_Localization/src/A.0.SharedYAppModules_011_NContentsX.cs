@@ -23,7 +23,7 @@ namespace Localization
 		public string Title;
 		public double ZoomFactor = 1.0;
 		public double Zoom;
-		public d.PreviewMode Mode;
+		public FileTypeInfo.PreviewMode Mode;
 		public string FilePath;
 		public bool IsFileBacked;
 		public Color ThemeColor;

@@ -1,4 +1,3 @@
-// Two names the files use for classes that stand here under another name: `d` is FileTypeInfo
-// (its PreviewMode is assigned both ways), and the slider's painter is the layout's base.
-global using d = Localization.FileTypeInfo;
+// A name the files use for a class that stands here under another name: the slider's painter is
+// the layout's base.
 global using SliderPainter = Ux.LayoutBase;

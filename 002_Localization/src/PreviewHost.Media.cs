@@ -38,7 +38,7 @@ namespace Localization
                 Zoom = Media.NaturalDuration.TimeSpan.TotalMilliseconds;
             }
             Media.Position = TimeSpan.FromMilliseconds(startOffset);
-            if (Mode == d.PreviewMode.Audio)
+            if (Mode == FileTypeInfo.PreviewMode.Audio)
             {
                 hasWaveform = true;
                 LoadBytes(new ByteSource(new BinaryFile(FilePath).Bytes));

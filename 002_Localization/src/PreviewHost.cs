@@ -30,14 +30,14 @@ namespace Localization
         /// Builds a media preview. A zero total size forces audio mode, and audio mode always uses
         /// a fixed 400x80 area for the waveform.
         /// </summary>
-        public PreviewHost(PreviewServices services, string path, d.PreviewMode mode, Size size, double offset = 0.0, double zoom = 1.0) : base(services)
+        public PreviewHost(PreviewServices services, string path, FileTypeInfo.PreviewMode mode, Size size, double offset = 0.0, double zoom = 1.0) : base(services)
         {
             drawCancellation = new CancellationTokenSource();
             if (size.Width + size.Height == 0)
             {
-                mode = d.PreviewMode.Audio;
+                mode = FileTypeInfo.PreviewMode.Audio;
             }
-            if (mode == d.PreviewMode.Audio)
+            if (mode == FileTypeInfo.PreviewMode.Audio)
             {
                 size = new Size(400, 80);
             }
@@ -66,9 +66,9 @@ namespace Localization
             Media.Stretch = System.Windows.Media.Stretch.Fill;
             // Scrubbing only applies to video, where seeking should repaint a frame. Audio has no
             // frames to show.
-            Media.ScrubbingEnabled = mode == d.PreviewMode.Video;
+            Media.ScrubbingEnabled = mode == FileTypeInfo.PreviewMode.Video;
             // Only audio gets a second image element, which holds the drawn waveform bitmap.
-            if (mode == d.PreviewMode.Audio)
+            if (mode == FileTypeInfo.PreviewMode.Audio)
             {
                 waveImage = new System.Windows.Controls.Image();
                 waveImage.StretchDirection = StretchDirection.Both;

@@ -29,13 +29,13 @@ namespace Localization
         /// A width below 1 means no size was given. Documents then default to a page-like 760x1100
         /// and everything else to 640x480.
         /// </summary>
-        public WebPreview(PreviewServices services, Size size, d.PreviewMode mode, string path = null) : base(services)
+        public WebPreview(PreviewServices services, Size size, FileTypeInfo.PreviewMode mode, string path = null) : base(services)
         {
             Mode = mode;
             FilePath = path;
             if (size.Width < 1)
             {
-                if (mode == d.PreviewMode.Document)
+                if (mode == FileTypeInfo.PreviewMode.Document)
                 {
                     size = new Size(760, 1100);
                 }
@@ -90,7 +90,7 @@ namespace Localization
                 }
                 // Text and code are rendered into a generated HTML page. All other modes navigate
                 // straight to the URL.
-                if (Mode == d.PreviewMode.Text || Mode == d.PreviewMode.Code)
+                if (Mode == FileTypeInfo.PreviewMode.Text || Mode == FileTypeInfo.PreviewMode.Code)
                 {
                     url = PreviewDefaults.ResolvePath(url);
                     BinaryFile file = new BinaryFile(url);
