@@ -4,6 +4,7 @@ namespace Localization
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
+    using Ux;
     using Border = System.Windows.Controls.Border;
     using CornerRadius = System.Windows.CornerRadius;
     using Timer = System.Windows.Forms.Timer;
@@ -65,7 +66,7 @@ namespace Localization
 
     public partial class SliderController
     {
-        public SliderPainter Painter;
+        public LayoutBase Painter;
         public const int ThumbThickness = 13;
         public Thumb RectThumb;
         public Thumb RoundThumb;
