@@ -70,20 +70,20 @@ namespace Localization
         {
             try
             {
-                string folderName = (string)StringTable.ReadTextAt942Len38();
+                string folderName = StringTable.ReadTextAt942Len38();
                 string dataFolder = Toolkit.Storage.Toolkit.GetDataPath(folderName, null);
                 // The WebView2 environment uses a per-app data folder, so browser state is kept
                 // apart from other apps.
                 CoreWebView2Environment environment = await CoreWebView2Environment.CreateAsync(null, dataFolder, new CoreWebView2EnvironmentOptions(null, null, null, false));
                 await WebView.EnsureCoreWebView2Async(environment);
                 WebView.CoreWebView2.WebMessageReceived += new EventHandler<CoreWebView2WebMessageReceivedEventArgs>(OnWebMessageReceived);
-                string webRoot = Toolkit.Storage.Toolkit.GetWebRootPath((string)StringTable.ReadTextAt66Len6());
+                string webRoot = Toolkit.Storage.Toolkit.GetWebRootPath(StringTable.ReadTextAt66Len6());
                 // A failure to map the virtual host is ignored, so the preview still loads without
                 // it.
                 try
                 {
-                    WebView.CoreWebView2.SetVirtualHostNameToFolderMapping((string)StringTable.ReadTextAt410Len16(), webRoot, CoreWebView2HostResourceAccessKind.Allow);
-                    WebView.CoreWebView2.SetVirtualHostNameToFolderMapping((string)StringTable.ReadTextAt410Len16(), webRoot, CoreWebView2HostResourceAccessKind.Allow);
+                    WebView.CoreWebView2.SetVirtualHostNameToFolderMapping(StringTable.ReadTextAt410Len16(), webRoot, CoreWebView2HostResourceAccessKind.Allow);
+                    WebView.CoreWebView2.SetVirtualHostNameToFolderMapping(StringTable.ReadTextAt410Len16(), webRoot, CoreWebView2HostResourceAccessKind.Allow);
                 }
                 catch (Exception)
                 {
@@ -98,23 +98,23 @@ namespace Localization
                     // Compares the last three characters of the path against a fixed suffix to
                     // choose the Markdown route. This needs a resolved path at least three
                     // characters long.
-                    if (url.Substring(url.Length - 3) == (string)StringTable.ReadTextAt2498Len6())
+                    if (url.Substring(url.Length - 3) == StringTable.ReadTextAt2498Len6())
                     {
                         // Maps the file's own folder to a virtual host so relative links and
                         // images in the document can load.
-                        WebView.CoreWebView2.SetVirtualHostNameToFolderMapping((string)StringTable.ReadTextAt1124Len20(), Path.GetDirectoryName(url), CoreWebView2HostResourceAccessKind.Allow);
+                        WebView.CoreWebView2.SetVirtualHostNameToFolderMapping(StringTable.ReadTextAt1124Len20(), Path.GetDirectoryName(url), CoreWebView2HostResourceAccessKind.Allow);
                         try
                         {
                             MarkdownPipeline markdownPipeline = new MarkdownPipelineBuilder().UseAdvancedExtensions().Build();
-                            html = Markdown.ToHtml(file.ReadText(false), markdownPipeline).Replace((string)StringTable.ReadTextAt3660Len10(), (string)StringTable.ReadTextAt1792Len8()).Replace((string)StringTable.ReadTextAt1792Len16(), (string)StringTable.ReadTextAt1792Len14()).Replace((string)StringTable.ReadTextAt578Len8(), (string)StringTable.ReadTextAt578Len6())
-                                .Replace((string)StringTable.ReadTextAt3912Len14(), (string)StringTable.ReadTextAt3728Len12());
+                            html = Markdown.ToHtml(file.ReadText(false), markdownPipeline).Replace(StringTable.ReadTextAt3660Len10(), StringTable.ReadTextAt1792Len8()).Replace(StringTable.ReadTextAt1792Len16(), StringTable.ReadTextAt1792Len14()).Replace(StringTable.ReadTextAt578Len8(), StringTable.ReadTextAt578Len6())
+                                .Replace(StringTable.ReadTextAt3912Len14(), StringTable.ReadTextAt3728Len12());
                             // Scans every match of a marker in the rendered HTML and rewrites the
                             // text that follows it, up to a terminator. Each search starts at
                             // index + 1, so the loop moves forward after each match.
                             int index = 0;
                             while (true)
                             {
-                                index = html.IndexOf((string)StringTable.ReadTextAt3244Len18(), index + 1);
+                                index = html.IndexOf(StringTable.ReadTextAt3244Len18(), index + 1);
                                 if (index == -1)
                                 {
                                     break;
@@ -123,20 +123,20 @@ namespace Localization
                                 // value after it.
                                 index += 9;
                                 string rest = html.Substring(index);
-                                string style = rest.Substring(0, rest.IndexOf((string)StringTable.ReadTextAt150Len2()));
+                                string style = rest.Substring(0, rest.IndexOf(StringTable.ReadTextAt150Len2()));
                                 string head = html.Substring(0, index);
                                 string tail = html.Substring(index + style.Length);
                                 // Values that do not start with either allowed prefix get a fixed
                                 // prefix inserted in front. The index then moves 18 further to
                                 // step past the inserted text.
-                                if (!style.StartsWith((string)StringTable.ReadTextAt1444Len14()) && !style.StartsWith((string)StringTable.ReadTextAt2782Len16()))
+                                if (!style.StartsWith(StringTable.ReadTextAt1444Len14()) && !style.StartsWith(StringTable.ReadTextAt2782Len16()))
                                 {
-                                    html = head + (string)StringTable.ReadTextAt3326Len36() + style + tail;
+                                    html = head + StringTable.ReadTextAt3326Len36() + style + tail;
                                     index += 18;
                                 }
                                 // Values containing a given token are removed entirely. The scan
                                 // then resumes where the removed text began.
-                                if (style.IndexOf((string)StringTable.ReadTextAt1198Len4()) != -1)
+                                if (style.IndexOf(StringTable.ReadTextAt1198Len4()) != -1)
                                 {
                                     html = head + tail;
                                     index = head.Length;
@@ -154,19 +154,19 @@ namespace Localization
                         html = HttpUtility.HtmlEncode(file.ReadText(true));
                     }
                     StringBuilder stringBuilder = new StringBuilder();
-                    string messageName = (string)StringTable.ReadTextAt2624Len64();
-                    stringBuilder.Append((string)StringTable.ReadTextAt2290Len24());
-                    stringBuilder.Append((string)StringTable.ReadTextAt1808Len106());
-                    stringBuilder.Append((string)StringTable.ReadTextAt42Len46());
-                    stringBuilder.Append((string)StringTable.ReadTextAt344Len88());
+                    string messageName = StringTable.ReadTextAt2624Len64();
+                    stringBuilder.Append(StringTable.ReadTextAt2290Len24());
+                    stringBuilder.Append(StringTable.ReadTextAt1808Len106());
+                    stringBuilder.Append(StringTable.ReadTextAt42Len46());
+                    stringBuilder.Append(StringTable.ReadTextAt344Len88());
                     // The page script and the foreground colour both use the same message name,
                     // which ties page messages to this host.
-                    stringBuilder.AppendFormat((string)StringTable.ReadTextAt2018Len62(), messageName);
-                    stringBuilder.Append((string)StringTable.ReadTextAt3262Len18());
-                    stringBuilder.Append((string)StringTable.ReadTextAt294Len2());
-                    stringBuilder.Append((string)StringTable.ReadTextAt2080Len18());
-                    stringBuilder.AppendFormat((string)StringTable.ReadTextAt2842Len110(), messageName, ToColorCode(base.ForeColor));
-                    stringBuilder.AppendFormat((string)StringTable.ReadTextAt1282Len126(), html);
+                    stringBuilder.AppendFormat(StringTable.ReadTextAt2018Len62(), messageName);
+                    stringBuilder.Append(StringTable.ReadTextAt3262Len18());
+                    stringBuilder.Append(StringTable.ReadTextAt294Len2());
+                    stringBuilder.Append(StringTable.ReadTextAt2080Len18());
+                    stringBuilder.AppendFormat(StringTable.ReadTextAt2842Len110(), messageName, ToColorCode(base.ForeColor));
+                    stringBuilder.AppendFormat(StringTable.ReadTextAt1282Len126(), html);
                     WebView.NavigateToString(stringBuilder.ToString());
                 }
                 else
@@ -181,12 +181,12 @@ namespace Localization
             {
                 // One known error message prefix gets its own resolved page. Every other failure
                 // gets a general one.
-                if (ex.Message.StartsWith((string)StringTable.ReadTextAt3584Len68()))
+                if (ex.Message.StartsWith(StringTable.ReadTextAt3584Len68()))
                 {
-                    WebView.NavigateToString(Toolkit.Texts.Resolve((string)StringTable.ReadTextAt2176Len114()));
+                    WebView.NavigateToString(Toolkit.Texts.Resolve(StringTable.ReadTextAt2176Len114()));
                     return;
                 }
-                WebView.NavigateToString(Toolkit.Texts.Resolve((string)StringTable.ReadTextAt3014Len30()));
+                WebView.NavigateToString(Toolkit.Texts.Resolve(StringTable.ReadTextAt3014Len30()));
             }
         }
         /// <summary>
@@ -196,12 +196,12 @@ namespace Localization
         private async void RunScript(string script)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.Append((string)StringTable.ReadTextAt2538Len56());
+            stringBuilder.Append(StringTable.ReadTextAt2538Len56());
             stringBuilder.Append(script);
-            stringBuilder.Append((string)StringTable.ReadTextAt150Len146());
-            stringBuilder.Append((string)StringTable.ReadTextAt4064Len76());
+            stringBuilder.Append(StringTable.ReadTextAt150Len146());
+            stringBuilder.Append(StringTable.ReadTextAt4064Len76());
             stringBuilder.Append(script);
-            stringBuilder.Append((string)StringTable.ReadTextAt2120Len56());
+            stringBuilder.Append(StringTable.ReadTextAt2120Len56());
             await WebView.ExecuteScriptAsync(stringBuilder.ToString());
         }
         /// <summary>
@@ -215,20 +215,20 @@ namespace Localization
                 string colorCode = ToColorCode(themeColor);
                 // The script result comes back as JSON text, so it is compared with a fixed
                 // string. A match triggers one extra colour step.
-                if ((await WebView.ExecuteScriptAsync((string)StringTable.ReadTextAt3304Len16() + colorCode + (string)StringTable.ReadTextAt426Len4())) == (string)StringTable.ReadTextAt1414Len8())
+                if ((await WebView.ExecuteScriptAsync(StringTable.ReadTextAt3304Len16() + colorCode + StringTable.ReadTextAt426Len4())) == StringTable.ReadTextAt1414Len8())
                 {
-                    await WebView.ExecuteScriptAsync(FormatWithColor((string)StringTable.ReadTextAt1298Len8(), themeColor));
+                    await WebView.ExecuteScriptAsync(FormatWithColor(StringTable.ReadTextAt1298Len8(), themeColor));
                 }
-                await WebView.ExecuteScriptAsync(FormatWithColor((string)StringTable.ReadTextAt3094Len44(), themeColor));
+                await WebView.ExecuteScriptAsync(FormatWithColor(StringTable.ReadTextAt3094Len44(), themeColor));
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append((string)StringTable.ReadTextAt3816Len80());
-                stringBuilder.Append((string)StringTable.ReadTextAt4302Len146());
+                stringBuilder.Append(StringTable.ReadTextAt3816Len80());
+                stringBuilder.Append(StringTable.ReadTextAt4302Len146());
                 // A single colour code picks between two variants of the injected style. Any other
                 // colour uses the second variant.
-                stringBuilder.Append((string)(colorCode == (string)StringTable.ReadTextAt3296Len8() ? StringTable.ReadTextAt2504Len12() : StringTable.ReadTextAt652Len12()));
-                stringBuilder.Append((string)StringTable.ReadTextAt4486Len84());
-                stringBuilder.Append((string)(colorCode == (string)StringTable.ReadTextAt3296Len8() ? StringTable.ReadTextAt866Len12() : StringTable.ReadTextAt1202Len12()));
-                stringBuilder.Append((string)StringTable.ReadTextAt1634Len126());
+                stringBuilder.Append(colorCode == StringTable.ReadTextAt3296Len8() ? StringTable.ReadTextAt2504Len12() : StringTable.ReadTextAt652Len12());
+                stringBuilder.Append(StringTable.ReadTextAt4486Len84());
+                stringBuilder.Append(colorCode == StringTable.ReadTextAt3296Len8() ? StringTable.ReadTextAt866Len12() : StringTable.ReadTextAt1202Len12());
+                stringBuilder.Append(StringTable.ReadTextAt1634Len126());
                 await WebView.ExecuteScriptAsync(stringBuilder.ToString());
             }
         }
@@ -268,8 +268,8 @@ namespace Localization
         private string[] secondaryExtensions;
         public ExtensionCatalog(PreviewServices services)
         {
-            primaryExtensions = new string[10] { Toolkit.Texts.Resolve((string)StringTable.ReadTextAt2098Len4()), (string)StringTable.ReadTextAt2008Len10(), (string)StringTable.ReadTextAt1920Len10(), (string)StringTable.ReadTextAt1616Len10(), (string)StringTable.ReadTextAt1494Len10(), (string)StringTable.ReadTextAt1260Len10(), (string)StringTable.ReadTextAt1182Len10(), (string)StringTable.ReadTextAt1114Len10(), (string)StringTable.ReadTextAt1040Len10(), Toolkit.Texts.Resolve((string)StringTable.ReadTextAt916Len8()) };
-            secondaryExtensions = new string[10] { (string)StringTable.ReadTextAt836Len8(), (string)StringTable.ReadTextAt778Len8(), (string)StringTable.ReadTextAt690Len8(), (string)StringTable.ReadTextAt640Len8(), (string)StringTable.ReadTextAt562Len8(), (string)StringTable.ReadTextAt490Len8(), (string)StringTable.ReadTextAt444Len8(), (string)StringTable.ReadTextAt296Len8(), (string)StringTable.ReadTextAt92Len8(), (string)StringTable.ReadTextAt144Len6() };
+            primaryExtensions = new string[10] { Toolkit.Texts.Resolve(StringTable.ReadTextAt2098Len4()), StringTable.ReadTextAt2008Len10(), StringTable.ReadTextAt1920Len10(), StringTable.ReadTextAt1616Len10(), StringTable.ReadTextAt1494Len10(), StringTable.ReadTextAt1260Len10(), StringTable.ReadTextAt1182Len10(), StringTable.ReadTextAt1114Len10(), StringTable.ReadTextAt1040Len10(), Toolkit.Texts.Resolve(StringTable.ReadTextAt916Len8()) };
+            secondaryExtensions = new string[10] { StringTable.ReadTextAt836Len8(), StringTable.ReadTextAt778Len8(), StringTable.ReadTextAt690Len8(), StringTable.ReadTextAt640Len8(), StringTable.ReadTextAt562Len8(), StringTable.ReadTextAt490Len8(), StringTable.ReadTextAt444Len8(), StringTable.ReadTextAt296Len8(), StringTable.ReadTextAt92Len8(), StringTable.ReadTextAt144Len6() };
             this.services = services;
         }
     }
