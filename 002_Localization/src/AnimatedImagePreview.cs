@@ -73,7 +73,7 @@ namespace Localization {
             Zoom += GetFrameDelay(i);
             endTimes[i] = Zoom;
           }
-          int iterations = (int)(frames[0] as IMagickImage<byte>).AnimationIterations;
+          int iterations = (int)frames[0].AnimationIterations;
           // An iteration count of 0 means endless looping, and only then does playback start
           // ready. A finite count multiplies the time of one pass.
           if (iterations == 0)
