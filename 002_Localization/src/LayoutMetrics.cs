@@ -52,7 +52,7 @@ namespace Localization {
     /// monitorNumber counts from 1; it is stored zero-based and clamped, so 0 or a negative number
     /// selects index 0.
     /// </summary>
-    public LayoutMetrics(PreviewBase preview, SliderController slider, int marginSize = MarginVertical, int? monitorNumber = null, int? screenTarget = null, int marginMode = 1) {
+    public LayoutMetrics(PreviewBase preview, SliderController slider, int marginSize = MarginVertical, int? monitorNumber = null, int? screenTarget = null, int marginMode = MarginAll) {
       Preview = preview;
       Slider = slider;
       MarginSize = marginSize;
@@ -66,13 +66,13 @@ namespace Localization {
       if (screenTarget != null) {
         switch (screenTarget ?? 0) {
         case 0: // ワークエリア（タスクバーを含む）
-          ScreenKind = 0;
+          ScreenKind = ScreenMonitor;
           break;
         case 1: // メインモニター
-          ScreenKind = 0;
+          ScreenKind = ScreenMonitor;
           break;
         case 2: // テレビ画面
-          ScreenKind = 1;
+          ScreenKind = ScreenTelevision;
           break;
         }
       }
