@@ -52,7 +52,7 @@ namespace Localization {
     /// monitorNumber counts from 1; it is stored zero-based and clamped, so 0 or a negative number
     /// selects index 0.
     /// </summary>
-    public LayoutMetrics(PreviewBase preview, SliderController slider, int marginSize = MarginVertical, int? monitorNumber = null, int? screenTarget = null, int marginMode = MarginAll) {
+    public LayoutMetrics(PreviewBase preview, SliderController slider, int marginSize = 0, int? monitorNumber = null, int? screenTarget = null, int marginMode = MarginAll) {
       Preview = preview;
       Slider = slider;
       MarginSize = marginSize;
