@@ -29,10 +29,10 @@ namespace Localization
         public bool IsRound;
         public bool IsEngaged;
 
-        public Thumb(SliderController chart, int lastOption, int maxEnd, int depth, bool horizontal = false,
+        public Thumb(SliderController owner, int lastOption, int maxEnd, int depth, bool horizontal = false,
                      bool corners = false)
         {
-            Owner = chart;
+            Owner = owner;
             Extent = maxEnd;
             Thickness = depth;
             IsHidden = horizontal;
@@ -75,20 +75,20 @@ namespace Localization
         private Timer Timer;
         public int TickCount;
         public bool IsRunning;
-        public SliderController(Control mainForm, Size mediaSize, Size formSize, Point origin, bool zero = false)
+        public SliderController(Control mainForm, Size mediaSize, Size formSize, Point origin, bool round = false)
         {
             // The vertical thumb tracks heights and the horizontal one tracks widths; only the
             // second is created hidden.
             RectThumb = new Thumb(
-                this, formSize.Height, mediaSize.Height, ThumbThickness, false, zero);
+                this, formSize.Height, mediaSize.Height, ThumbThickness, false, round);
             RoundThumb = new Thumb(
-                this, formSize.Width, mediaSize.Width, ThumbThickness, true, zero);
+                this, formSize.Width, mediaSize.Width, ThumbThickness, true, round);
             MediaSize = mediaSize;
             FormSize = formSize;
             StartPoint = origin;
             // Only the square thumbs have a LabelView to add; round thumbs build a WPF Border
             // instead and leave LabelView null.
-            if (!zero)
+            if (!round)
             {
                 mainForm.Controls.Add(RoundThumb.LabelView);
                 mainForm.Controls.Add(RectThumb.LabelView);
