@@ -52,7 +52,6 @@ namespace Localization {
     public BitmapConverter(DragEventArgs e) {
       string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
       if (files != null) {
-        Files = new string[files.Length];
         Files = files;
       }
       else {
@@ -65,7 +64,6 @@ namespace Localization {
     public BitmapConverter(System.Windows.DragEventArgs e) {
       string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
       if (files != null) {
-        Files = new string[files.Length];
         Files = files;
       }
       else {
