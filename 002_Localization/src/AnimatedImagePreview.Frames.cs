@@ -24,7 +24,7 @@ namespace Localization {
     public override double Position {
       get { return frameTimer != null && frameTimer.Enabled && startTime > 0 ? clock.Elapsed.TotalMilliseconds - startTime : pausedAt; }
       set {
-        pausedAt = Math.Max(0, Math.Min(value, Zoom));
+        pausedAt = Math.Max(0, Math.Min(value, Duration));
         startTime = clock.Elapsed.TotalMilliseconds - pausedAt;
         ShowFrame(frameTable[(int)pausedAt]);
       }
@@ -85,17 +85,17 @@ namespace Localization {
       if (startTime == 0)
         startTime = now;
       double elapsed = now - startTime;
-      if (elapsed > Zoom) {
+      if (elapsed > Duration) {
         if (!IsReady) {
-          ShowFrame(frameTable[(int)Zoom]);
-          pausedAt = Zoom;
+          ShowFrame(frameTable[(int)Duration]);
+          pausedAt = Duration;
           frameTimer.Enabled = false;
           return;
         }
-        int passes = (int)(elapsed / (Zoom + 1));
+        int passes = (int)(elapsed / (Duration + 1));
         loopCount += passes;
-        startTime += passes * (Zoom + 1);
-        elapsed -= passes * (Zoom + 1);
+        startTime += passes * (Duration + 1);
+        elapsed -= passes * (Duration + 1);
       }
       int index = frameTable[(int)elapsed];
       if (index != frameIndex)

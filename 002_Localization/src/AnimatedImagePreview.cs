@@ -39,8 +39,8 @@ namespace Localization {
       Size = size;
       SetContentSize(size);
       FilePath = source.Files?[0]; // 背景色の取得のため、System.Drawing よりも速く画像のファイル名を入れておく
-      // Zoom holds the total play time in milliseconds and is built up from 0 below.
-      Zoom = 0; // 不正な値で初期化しておく
+      // Duration holds the total play time in milliseconds and is built up from 0 below.
+      Duration = 0; // 不正な値で初期化しておく
       try {
         ImageControl = new System.Windows.Controls.Image {
           StretchDirection = System.Windows.Controls.StretchDirection.Both,
@@ -70,8 +70,8 @@ namespace Localization {
 
           double[] endTimes = new double[frames.Count];
           for (int i = 0; i < frames.Count; i++) {
-            Zoom += GetFrameDelay(i);
-            endTimes[i] = Zoom;
+            Duration += GetFrameDelay(i);
+            endTimes[i] = Duration;
           }
           int iterations = (int)frames[0].AnimationIterations;
           // An iteration count of 0 means endless looping, and only then does playback start
@@ -80,10 +80,10 @@ namespace Localization {
             IsReady = true;
           else {
             IsReady = false;
-            Zoom *= iterations;
+            Duration *= iterations;
           }
 
-          int total = (int)Zoom;
+          int total = (int)Duration;
           // One entry per millisecond maps elapsed time to a frame index. For delays of 100 and 50
           // ms, entries 0 to 99 map to frame 0 and 100 to 149 to frame 1.
           frameTable = new int[total];
@@ -101,8 +101,8 @@ namespace Localization {
               }
             }
           }
-          // Makes Zoom the last valid index into frameTable.
-          Zoom--;
+          // Makes Duration the last valid index into frameTable.
+          Duration--;
 
           frameTimer = new WinForms.Timer {
             Interval = 1

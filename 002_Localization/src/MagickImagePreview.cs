@@ -24,8 +24,8 @@ namespace Localization {
       Size = size;
       SetContentSize(size);
       FilePath = source.Files[0]; // 背景色の取得のため、System.Drawing よりも速く画像のファイル名を入れておく
-      // Zoom starts at 0 because a still image has no play time.
-      Zoom = 0; // 不正な値で初期化しておく
+      // Duration starts at 0 because a still image has no play time.
+      Duration = 0; // 不正な値で初期化しておく
       try {
         ImageControl = new System.Windows.Controls.Image {
           StretchDirection = System.Windows.Controls.StretchDirection.Both,

@@ -42,7 +42,7 @@ namespace Localization {
     /// </summary>
     public void Step(int direction) {
       double target = Preview.Position + direction * StepIntervals[Services.State.Position];
-      Preview.Position = Math.Max(0, Math.Min(target, Preview.Zoom));
+      Preview.Position = Math.Max(0, Math.Min(target, Preview.Duration));
       UpdateState();
     }
     #endregion
@@ -67,7 +67,7 @@ namespace Localization {
     private void UpdateState() {
       Elapsed = Preview.Position;
       Services.State.Time = Elapsed;
-      Services.State.Duration = Preview.Zoom;
+      Services.State.Duration = Preview.Duration;
       Services.State.IsPlaying = IsRunning;
       Services.ControlBar?.UpdateLabels();
     }

@@ -22,7 +22,7 @@ namespace Localization
 		public bool IsClosed;
 		public string Title;
 		public double ZoomFactor = 1.0;
-		public double Zoom;
+		public double Duration;
 		public FileTypeInfo.PreviewMode Mode;
 		public string FilePath;
 		public bool IsFileBacked;

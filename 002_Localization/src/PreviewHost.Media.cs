@@ -24,7 +24,7 @@ namespace Localization
             isPlaying = false;
         }
         /// <summary>
-        /// A video with no given size takes its natural size, the length goes to Zoom and the
+        /// A video with no given size takes its natural size, the length goes to Duration and the
         /// position to the start offset. Audio draws its waveform from the file's samples.
         /// </summary>
         private void OnMediaOpened(object sender, System.Windows.RoutedEventArgs e)
@@ -35,7 +35,7 @@ namespace Localization
             }
             if (Media.NaturalDuration.HasTimeSpan)
             {
-                Zoom = Media.NaturalDuration.TimeSpan.TotalMilliseconds;
+                Duration = Media.NaturalDuration.TimeSpan.TotalMilliseconds;
             }
             Media.Position = TimeSpan.FromMilliseconds(startOffset);
             if (Mode == FileTypeInfo.PreviewMode.Audio)

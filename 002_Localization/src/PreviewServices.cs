@@ -180,9 +180,9 @@ namespace Localization {
       // Whichever source has a positive length fills the other, so the metadata and the preview
       // agree on duration.
       if (info.Duration > 0.0)
-        Preview.Zoom = info.Duration;
+        Preview.Duration = info.Duration;
       else
-        info.Duration = Preview.Zoom;
+        info.Duration = Preview.Duration;
 
       ControlBar = new ControlPanel(this, previewOptions, State);
       ArrangeLayout();
