@@ -12,7 +12,7 @@ namespace BrowserApp
     {
         #region フレーム
         /// <summary>Reads the stream formats (the Format children of the sink's stream) into formats.</summary>
-        private void gn(XmlNode streamNode)
+        private void ReadFormats(XmlNode streamNode)
         {
             formats = new List<StreamFormat>();
             foreach (XmlNode format in streamNode.SelectNodes("Format"))
@@ -28,7 +28,7 @@ namespace BrowserApp
         }
 
         /// <summary>Copies a top-down frame buffer, bytesPerPixel bytes a pixel, into frameBitmap.</summary>
-        private void gn(byte[] buffer, int width, int height, int bytesPerPixel)
+        private void CopyFrame(byte[] buffer, int width, int height, int bytesPerPixel)
         {
             BitmapData data = frameBitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
             try

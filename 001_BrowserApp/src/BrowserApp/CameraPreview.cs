@@ -100,7 +100,7 @@ namespace BrowserApp
                     var streamNode = sinksNode.SelectSingleNode("Stream");
                     if (streamNode != null)
                     {
-                        gn(streamNode);
+                        ReadFormats(streamNode);
                         var sinkControl = await captureManager.createSinkControlAsync();
                         var factory = await sinkControl.createSampleGrabberCallSinkFactoryAsync(sinkType);
                         sinkFactory = factory;
@@ -224,7 +224,7 @@ namespace BrowserApp
                 }
                 finally
                 {
-                    gn(frameBuffer, formats[formatIndex].Width, formats[formatIndex].Height, 4);
+                    CopyFrame(frameBuffer, formats[formatIndex].Width, formats[formatIndex].Height, 4);
                     if (bytesRead > 0U)
                     {
                         if (scanner.IsScanning)
