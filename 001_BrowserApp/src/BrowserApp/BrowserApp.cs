@@ -267,9 +267,9 @@ namespace BrowserApp
         }
     }
 
-    public partial class Placeholder
+    public partial class WindowSettingLoader
     {
-        public Placeholder()
+        public WindowSettingLoader()
         {
         }
     }
@@ -405,9 +405,9 @@ namespace Browser
 
 namespace BrowserApp
 {
-	public partial class FallbackMarker
+	public partial class ScanCameraSettingLoader
     {
-        public FallbackMarker()
+        public ScanCameraSettingLoader()
         {
         }
 	}

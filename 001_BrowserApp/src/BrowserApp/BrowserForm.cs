@@ -38,7 +38,7 @@ public partial class BrowserForm : CustomForm
                 {
                     // Last size
                     this.windowSetting = new BrowserWindowSetting();
-                    this.windowSetting = Placeholder.LoadWindowSetting();
+                    this.windowSetting = WindowSettingLoader.LoadWindowSetting();
                     // The saved width and height cover only the content area, so the frame extent
                     // is added to get the outer form size.
                     base.Size = new Size(this.windowSetting.LastWidth, this.windowSetting.LastHeight) + base.GetFrameExtent();

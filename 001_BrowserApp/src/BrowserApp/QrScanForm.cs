@@ -18,7 +18,7 @@ public partial class QrScanForm : CustomForm
         // exists.
         scanner = new QrScanner(ErrorCorrectionLevel.M, OnScanResult, 200, 200, true, 4, true);
         cameraSetting = new ScanCameraSetting();
-        cameraSetting = FallbackMarker.LoadScanCameraSetting();
+        cameraSetting = ScanCameraSettingLoader.LoadScanCameraSetting();
         scanner.IsScanning = cameraSetting.ScanCameraReverse;
     }
 

@@ -156,7 +156,7 @@ namespace Games.Tests.Browser
             var form = Open("about:blank", new BrowserOptions());
             form.ClientSize = new Size(610, 410);
             form.Close();
-            BrowserWindowSetting setting = Placeholder.LoadWindowSetting();
+            BrowserWindowSetting setting = WindowSettingLoader.LoadWindowSetting();
             Assert.Equal(610, setting.LastWidth);
             Assert.Equal(410, setting.LastHeight);
         }

@@ -3,7 +3,7 @@ using Browser;
 namespace BrowserApp
 {
     #region 設定ファイル
-    public partial class Placeholder
+    public partial class WindowSettingLoader
     {
         /// <summary>The last content size; 800 x 600 until one is saved.</summary>
         public static BrowserWindowSetting LoadWindowSetting()
@@ -12,7 +12,7 @@ namespace BrowserApp
         }
     }
 
-    public partial class FallbackMarker
+    public partial class ScanCameraSettingLoader
     {
         public static ScanCameraSetting LoadScanCameraSetting()
         {
