@@ -363,7 +363,7 @@ namespace BrowserApp
         public bool AutoStart;
         public bool Repeat;
         public CameraPreview Settings;
-        public bool IsScanning;
+        public bool IsReversed;
         Timer scanTimer;
 
         public QrScanner(ZXing.QrCode.Internal.ErrorCorrectionLevel correction, EventHandler onTick, int width = 200, int height = 200, bool autoStart = true, int margin = 4, bool repeat = true)

@@ -37,7 +37,7 @@ namespace BrowserApp
         private QrScanner scanner;
 
         /// <summary>
-        /// The scanner's IsScanning flag decides whether each displayed frame is mirrored.
+        /// The scanner's IsReversed flag decides whether each displayed frame is mirrored.
         /// </summary>
         public CameraPreview(QrScanner scanner, PictureBox display)
         {
@@ -227,7 +227,7 @@ namespace BrowserApp
                     CopyFrame(frameBuffer, formats[formatIndex].Width, formats[formatIndex].Height, 4);
                     if (bytesRead > 0U)
                     {
-                        if (scanner.IsScanning)
+                        if (scanner.IsReversed)
                         {
                             // The PictureBox only holds the image. RotateFlip flips frameBitmap
                             // itself in place, so Display ends up showing that same mirrored

@@ -14,12 +14,12 @@ public partial class QrScanForm : CustomForm
         resultHandler = onResult;
         InitializeComponents();
         InitializeCamera();
-        // The scanning flag comes from the saved setting, so it must be loaded after the scanner
+        // The mirroring flag comes from the saved setting, so it must be loaded after the scanner
         // exists.
         scanner = new QrScanner(ErrorCorrectionLevel.M, OnScanResult, 200, 200, true, 4, true);
         cameraSetting = new ScanCameraSetting();
         cameraSetting = ScanCameraSettingLoader.LoadScanCameraSetting();
-        scanner.IsScanning = cameraSetting.ScanCameraReverse;
+        scanner.IsReversed = cameraSetting.ScanCameraReverse;
     }
 
     QrScanner scanner;

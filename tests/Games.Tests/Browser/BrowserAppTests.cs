@@ -277,7 +277,7 @@ namespace Games.Tests.Browser
             var form = new QrScanForm((s, e) => { });
             forms.Add(form);
             var scanner = (QrScanner)typeof(QrScanForm).GetField("scanner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            Assert.True(scanner.IsScanning);
+            Assert.True(scanner.IsReversed);
         }
 
         [Fact]
