@@ -362,7 +362,7 @@ namespace BrowserApp
         public int Margin;
         public bool AutoStart;
         public bool Repeat;
-        public CameraPreview Settings;
+        public CameraPreview Preview;
         public bool IsReversed;
         Timer scanTimer;
 

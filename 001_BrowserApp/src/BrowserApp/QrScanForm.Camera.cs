@@ -29,7 +29,7 @@ namespace BrowserApp
             {
                 if (Visible)
                 {
-                    scanner.Settings ??= new CameraPreview(scanner, preview);
+                    scanner.Preview ??= new CameraPreview(scanner, preview);
                     if (scanner.AutoStart) scanner.Start();
                 }
                 else
