@@ -176,13 +176,13 @@ namespace BrowserApp
             }
             catch { ShowUpdatePage(); }
         }
-        async public void ClearAndReloadAsync(bool SkipClear)
+        async public void ClearAndReloadAsync(bool clearCache)
         {
             if (WebView != null)
             {
                 // Clearing runs only when the argument is true; the reload below happens either
                 // way.
-                if (SkipClear) { CacheStore.Clear(); await WebView.CoreWebView2.Profile.ClearBrowsingDataAsync(CoreWebView2BrowsingDataKinds.DiskCache); }
+                if (clearCache) { CacheStore.Clear(); await WebView.CoreWebView2.Profile.ClearBrowsingDataAsync(CoreWebView2BrowsingDataKinds.DiskCache); }
                 WebView.Reload();
             }
         }
