@@ -334,7 +334,7 @@ namespace BrowserApp
 
     public class BrowserOptions
     {
-        public bool IsPrivate;
+        public bool IsMaximized;
         public Rectangle? WindowBounds;
         public Size? WindowSize;
         public string[]? History;

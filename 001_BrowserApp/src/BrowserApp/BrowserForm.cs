@@ -64,7 +64,7 @@ public partial class BrowserForm : CustomForm
                 useLastSize = false;
             }
             // WindowState
-            if (options.IsPrivate) WindowState = FormWindowState.Maximized;
+            if (options.IsMaximized) WindowState = FormWindowState.Maximized;
         }
 
         // Created after sizing so the view starts at the client size just computed.
