@@ -111,8 +111,8 @@ namespace BrowserApp
             }
             startUrl = url; IsInitialized = true; isPopup = popup;
             // In local mode no toolbar is created, so the view starts at the top; otherwise it
-            // sits below the 32-pixel toolbar strip, matching ToolbarHeight.
-            viewTop = IsLocalMode ? 0 : 32;
+            // sits below the toolbar strip.
+            viewTop = IsLocalMode ? 0 : ToolbarHeight;
 
 			CacheStore = new PageCache(StringTable.DecodeSegment1018Len24());
 			WebView = new WebView2();
@@ -195,10 +195,8 @@ namespace BrowserApp
                 Dictionary<string, object> cachedPage = CacheStore.Get(WebView.CoreWebView2.Source, startUrl, StringTable.DecodeSegment1966Len6());
                     if (cachedPage != null)
                     {
-                        // 864000000000 ticks is one day (10,000,000 ticks per second × 86,400
-                        // seconds), so only entries stored within the last 24 hours count as
-                        // fresh.
-                        if ((long)cachedPage[StringTable.DecodeSegment536Len18()] > DateTime.Now.Ticks - 864000000000)
+                        // Only entries stored within the last 24 hours count as fresh.
+                        if ((long)cachedPage[StringTable.DecodeSegment536Len18()] > DateTime.Now.Ticks - TimeSpan.TicksPerDay)
                         {
                             if (Parent != null)
                             {
@@ -236,7 +234,7 @@ namespace BrowserApp
                 Dictionary<string, object> cachedIcon = CacheStore.Get(iconKeys[0], StringTable.DecodeSegment650Len8());
                 if (cachedIcon != null)
                 {
-                    if ((long)cachedIcon[StringTable.DecodeSegment536Len18()] > DateTime.Now.Ticks - 864000000000)
+                    if ((long)cachedIcon[StringTable.DecodeSegment536Len18()] > DateTime.Now.Ticks - TimeSpan.TicksPerDay)
                     {
                         SetIcon((Image)ToImage(cachedIcon[StringTable.DecodeSegment650Len8()]));
                         return;
