@@ -204,7 +204,7 @@ namespace BrowserApp
                                 // title.
                                 if (options == null || options.Title == null) { Parent.Text = (string)cachedPage[StringTable.DecodeSegment3582Len10()]; }
                             }
-                            SetIcon((Image)ToImage(cachedPage[StringTable.DecodeSegment650Len8()]));
+                            SetIcon(ToImage(cachedPage[StringTable.DecodeSegment650Len8()]));
                             return;
                         }
                     }
@@ -236,14 +236,14 @@ namespace BrowserApp
                 {
                     if ((long)cachedIcon[StringTable.DecodeSegment536Len18()] > DateTime.Now.Ticks - TimeSpan.TicksPerDay)
                     {
-                        SetIcon((Image)ToImage(cachedIcon[StringTable.DecodeSegment650Len8()]));
+                        SetIcon(ToImage(cachedIcon[StringTable.DecodeSegment650Len8()]));
                         return;
                     }
                 }
             }
             // The result is shown before it is cached; a null result clears the icon and skips
             // caching.
-            Bitmap icon = FaviconResolver.DownloadIcon(pageUrl, iconHref, manifestHref); SetIcon((Image)icon);
+            Bitmap icon = FaviconResolver.DownloadIcon(pageUrl, iconHref, manifestHref); SetIcon(icon);
             if (icon != null)
             {
                 MemoryStream stream = new MemoryStream();

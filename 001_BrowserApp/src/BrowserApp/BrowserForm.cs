@@ -12,15 +12,15 @@ public partial class BrowserForm : CustomForm
     /// wires events. A null options leaves the default text and form size.
     /// </summary>
     public BrowserForm(string url = "about:blank", BrowserOptions? options = null, bool isChild = false)
-    : base((FrameOptions)null!, (Form?)null!)
+    : base(null, null)
     {
-        SetWindowIcon((Icon)null!);
-        FrameOptions frame = new FrameOptions((FrameOwner?)null!, FrameOptions.FrameKind.Default, (FrameCallback?)null!);
+        SetWindowIcon(null);
+        FrameOptions frame = new FrameOptions(null, FrameOptions.FrameKind.Default, null);
         frame.SetKind(FrameOptions.FrameKind.Default);
         base.ApplyFrame(frame);
         UseCustomFrame = false;
 
-        Text = (string)StringTable.DecodeSegment1018Len14();
+        Text = StringTable.DecodeSegment1018Len14();
         this.MinimumSize = new Size(240, 70);
 
         // Bounds take precedence over size; when neither is given the size last saved is restored.
@@ -73,14 +73,14 @@ public partial class BrowserForm : CustomForm
         if (options != null && options.UseCache)
         {
             // When a cached entry exists, its title replaces any title from the options.
-            Dictionary<string, object>? appCacheJsonDic = View.CacheStore.Get(url, url, (string)StringTable.DecodeSegment1966Len6());
+            Dictionary<string, object>? appCacheJsonDic = View.CacheStore.Get(url, url, StringTable.DecodeSegment1966Len6());
             if (appCacheJsonDic != null)
             {
                 // Title
-                Text = (string)appCacheJsonDic[(string)StringTable.DecodeSegment3582Len10()];
+                Text = (string)appCacheJsonDic[StringTable.DecodeSegment3582Len10()];
 
                 // Icon
-                Bitmap? b1 = View.ToBitmap(appCacheJsonDic[(string)StringTable.DecodeSegment650Len8()]);
+                Bitmap? b1 = View.ToBitmap(appCacheJsonDic[StringTable.DecodeSegment650Len8()]);
                 // A missing or unconvertible icon passes null to the icon setter.
                 SetWindowIcon(b1 == null ? null : View.ToIcon(b1));
             }
@@ -97,7 +97,7 @@ public partial class BrowserForm : CustomForm
 
         // Places the view at the content area's origin inside the frame.
         Rectangle contentBounds = base.GetContentBounds();
-        ((Control)View).Location = contentBounds.Location;
+        View.Location = contentBounds.Location;
         Preference.Style.Color.ColorChanged += ApplyColors;
         // Called once directly so colors apply before the first change event.
         ApplyColors();

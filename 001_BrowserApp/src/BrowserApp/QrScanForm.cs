@@ -8,7 +8,7 @@ namespace BrowserApp;
 public partial class QrScanForm : CustomForm
 {
     public QrScanForm(EventHandler onResult)
-    : base((FrameOptions)null!, (Form?)null!)
+    : base(null, null)
     {
         isActive = true;
         resultHandler = onResult;
