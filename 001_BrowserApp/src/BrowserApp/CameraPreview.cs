@@ -102,8 +102,7 @@ namespace BrowserApp
                     {
                         ReadFormats(streamNode);
                         var sinkControl = await captureManager.createSinkControlAsync();
-                        var factory = await sinkControl.createSampleGrabberCallSinkFactoryAsync(sinkType);
-                        sinkFactory = factory;
+                        sinkFactory = await sinkControl.createSampleGrabberCallSinkFactoryAsync(sinkType);
                         // formats must already hold an entry at formatIndex here, or this indexing
                         // throws inside an async void method.
                         int width = formats[formatIndex].Width;
@@ -115,37 +114,29 @@ namespace BrowserApp
                         bufferSize = (uint) (Math.Abs(stride) * height);
                         frameBuffer = new byte[bufferSize];
                         frameBitmap = new Bitmap(width, height);
-                        var outputNode = await sinkFactory.createOutputNodeAsync(
+                        sampleGrabber = await sinkFactory.createOutputNodeAsync(
                             new Guid(1935960438, 0, 16, 128, 0, 0, 170, 0, 56, 155, 113), videoSubtype, bufferSize);
-                        var grabber = outputNode;
-                        sampleGrabber = grabber;
                         // Each step below depends on the previous result being non-null. Any null
                         // result ends setup silently, leaving the timer stopped.
-                        if (grabber != null)
+                        if (sampleGrabber != null)
                         {
                             var topologyNode = sampleGrabber.getTopologyNode();
                             if (topologyNode != null)
                             {
-                                var sourceControlResult = await captureManager.createSourceControlAsync();
-                                var sourceControl = sourceControlResult;
+                                var sourceControl = await captureManager.createSourceControlAsync();
                                 if (sourceControl != null)
                                 {
                                     var sourceNodeWithConnection = await sourceControl.createSourceNodeWithDownStreamConnectionAsync(symbolicLink, sourceStreamIndex,
                                         (uint) formats[formatIndex].StreamIndex, topologyNode);
                                     var sourceNodes = new List<object> { sourceNodeWithConnection };
-                                    var sessionControlResult = await captureManager.createSessionControlAsync();
-                                    var sessionControl = sessionControlResult;
+                                    var sessionControl = await captureManager.createSessionControlAsync();
                                     if (sessionControl != null)
                                     {
-                                        var webCamControlResult = await sourceControlResult.createWebCamControlAsync(symbolicLink);
-                                        var control = webCamControlResult;
-                                        webCamControl = control;
-                                        if (control != null)
+                                        webCamControl = await sourceControl.createWebCamControlAsync(symbolicLink);
+                                        if (webCamControl != null)
                                         {
-                                            var sessionResult = await sessionControl.createSessionAsync(sourceNodes.ToArray());
-                                            var newSession = sessionResult;
-                                            session = newSession;
-                                            if (newSession != null)
+                                            session = await sessionControl.createSessionAsync(sourceNodes.ToArray());
+                                            if (session != null)
                                             {
                                                 // The timer starts only after the session has
                                                 // started, so ReadFrame never polls before data can
