@@ -80,9 +80,9 @@ public partial class BrowserForm : CustomForm
                 Text = (string)appCacheJsonDic[StringTable.DecodeSegment3582Len10()];
 
                 // Icon
-                Bitmap? b1 = View.ToBitmap(appCacheJsonDic[StringTable.DecodeSegment650Len8()]);
+                Bitmap? icon = View.ToBitmap(appCacheJsonDic[StringTable.DecodeSegment650Len8()]);
                 // A missing or unconvertible icon passes null to the icon setter.
-                SetWindowIcon(b1 == null ? null : View.ToIcon(b1));
+                SetWindowIcon(icon == null ? null : View.ToIcon(icon));
             }
         }
 
