@@ -220,14 +220,10 @@ namespace BrowserApp
                     {
                         if (scanner.IsReversed)
                         {
-                            // The PictureBox only holds the image. RotateFlip flips frameBitmap
-                            // itself in place, so Display ends up showing that same mirrored
-                            // bitmap object.
-                            System.Windows.Forms.PictureBox mirrored = new();
-                            mirrored.Size = new(300, 200);
-                            mirrored.Image = frameBitmap;
-                            mirrored.Image?.RotateFlip(RotateFlipType.RotateNoneFlipX);
-                            Display.Image = mirrored.Image;
+                            // RotateFlip flips frameBitmap itself in place, so Display shows that
+                            // same bitmap object, mirrored.
+                            frameBitmap.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                            Display.Image = frameBitmap;
                         }
                         else
                         {
